@@ -42,15 +42,15 @@ namespace Infra.Formy
         {
             UsunFormularz();
             UsunSerwer();
-            serwer = (IntPtr)LoadSerwerFree(path.ToCharArray());
+            serwer = (IntPtr)LoadSerwerFree((path + "\0").ToCharArray());
             // The handle returned here is used by every later fill, preview, print and delete
             // call.
-            formul = CreateFormul(formularz.ToCharArray(), "test".ToCharArray(), 0);
+            formul = CreateFormul((formularz + "\0").ToCharArray(), "test\0".ToCharArray(), 0);
         }
 
         private void WypelnijFormularz(string param)
         {
-            SetTextFormul(formul, param.ToCharArray(), true, true);
+            SetTextFormul(formul, (param + "\0").ToCharArray(), true, true);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace Infra.Formy
         public void WyswietlFormularz(string tytul, string parametry, System.Windows.Forms.Form frmWywolujaca)
         {
             WypelnijFormularz(parametry);
-            OpenWidokFormul(formul, tytul.ToCharArray(), frmWywolujaca.Handle, 0);
+            OpenWidokFormul(formul, (tytul + "\0").ToCharArray(), frmWywolujaca.Handle, 0);
         }
 
         /// <summary>
@@ -67,13 +67,13 @@ namespace Infra.Formy
         /// </summary>
         public void WyswietlFormularz(string tytul, System.Windows.Forms.Form frmWywolujaca)
         {
-            OpenWidokFormul(formul, tytul.ToCharArray(), frmWywolujaca.Handle, 0);
+            OpenWidokFormul(formul, (tytul + "\0").ToCharArray(), frmWywolujaca.Handle, 0);
         }
 
         public void DrukujFormularz(string tytul, string parametry, System.Windows.Forms.Form frmWywolujaca)
         {
             WypelnijFormularz(parametry);
-            PrintFormul(formul, tytul.ToCharArray(), frmWywolujaca.Handle, 0);
+            PrintFormul(formul, (tytul + "\0").ToCharArray(), frmWywolujaca.Handle, 0);
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Infra.Formy
         /// </summary>
         public void DrukujFormularz(string tytul, System.Windows.Forms.Form frmWywolujaca)
         {
-            PrintFormul(formul, tytul.ToCharArray(), frmWywolujaca.Handle, 0);
+            PrintFormul(formul, (tytul + "\0").ToCharArray(), frmWywolujaca.Handle, 0);
         }
 
         public void UsunFormularz()

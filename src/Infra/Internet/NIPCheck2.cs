@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -67,7 +68,7 @@ namespace Infra.Internet
 
                 // The date parameter asks for the taxpayer's status as of today, formatted
                 // invariantly so the local culture cannot change it.
-                Uri uri = new Uri("https://wl-api.mf.gov.pl/api/search/nip/" + NIP + "?date=" + today);
+                Uri uri = new Uri((ConfigurationManager.AppSettings["NIPRegistryUrl"] ?? "https://wl-api.mf.gov.pl") + "/api/search/nip/" + NIP + "?date=" + today);
                 var request = (HttpWebRequest)WebRequest.Create(uri);
                 request.Method = "GET";
                 request.Accept = "application/json";

@@ -42,7 +42,7 @@ namespace Rejestr
                     return new JObject { ["message"] = "Nieprawidlowy NIP" };
                 }
                 JToken firma = firmy.FirstOrDefault(f => (string)f["Nip"] == nip);
-                JToken podmiot = firma == null ? JValue.CreateNull() : new JObject { ["nip"] = nip, ["statusVat"] = firma["StatusVat"] };
+                JToken podmiot = firma == null ? JValue.CreateNull() : (JToken)new JObject { ["nip"] = nip, ["statusVat"] = firma["StatusVat"] };
                 return new JObject { ["result"] = new JObject { ["subject"] = podmiot } };
             }
             if (sciezka == "/api/SvcBIR/WyszukajPodmiot")

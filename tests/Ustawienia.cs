@@ -11,8 +11,8 @@ using Xunit;
 namespace Infra.Tests
 {
     /// <summary>
-    /// Starts the registry stand-in at the address of Tests.dll.config, once, and runs a test against an
-    /// address where nothing listens.
+    /// Starts the registry stand-in at the address of Tests.dll.config, once, and runs a test
+    /// against an address where nothing listens.
     /// </summary>
     internal static class Ustawienia
     {

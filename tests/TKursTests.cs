@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using Infra.Bazy;
 using Infra.Typy;
@@ -44,6 +45,23 @@ namespace Infra.Tests
 
             baza.PolBezW("update Kursy set Wartosc=3 where Bank=@0", bank, DbType.AnsiString, bank.Length);
             Assert.Equal("Bad hash", Assert.ThrowsAny<Exception>(() => TKurs.PobierzKurs(bank, "K", "JPY", dzien, baza)).Message);
+        }
+
+        [Fact]
+        public void KursZapisanyWInnejKulturze()
+        {
+            CultureInfo kultura = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("pl-PL");
+                new TKurs(dzien.AddHours(10), bank, "S", "JPY", 12.5m).Zapisz(baza);
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                Assert.Equal(12.5m, TKurs.PobierzKurs(bank, "S", "JPY", dzien, baza).Wartosc);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = kultura;
+            }
         }
 
         [Fact]

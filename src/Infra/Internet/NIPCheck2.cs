@@ -144,6 +144,7 @@ namespace Infra.Internet
                 // rather than a network error.
                 if (httpResponse != null && httpResponse.StatusCode == HttpStatusCode.BadRequest)
                 {
+                    httpResponse.Close();
                     NIPChecked?.Invoke(this, new NIPCheckEventArgs(NIPCheckEventArgs.NIPStatus.BLEDNY, nip));
                     NIPCheckReady?.Invoke(this, new EventArgs());
                     return;
@@ -151,6 +152,7 @@ namespace Infra.Internet
 
                 // Other web failures raise no NIPCheckReady, so listeners waiting for it never
                 // hear back.
+                ex.Response?.Close();
                 NIPChecked?.Invoke(this, new NIPCheckEventArgs(NIPCheckEventArgs.NIPStatus.BLADSIECI, nip));
             }
             catch

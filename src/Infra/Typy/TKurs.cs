@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.Globalization;
 using Infra.Bazy;
 using Infra.Kryptografia;
 using Infra.Konwersje;
@@ -60,7 +61,9 @@ namespace Infra.Typy
         private byte[] GetHash()
         {
             // Przelicznik is not part of the hash, so changing it never invalidates a stored rate.
-            String forHash = data.ToString() + bank + typ + waluta + Infra.Konwersje.Strings.DopZeramiKoniec(wartosc.ToString(), 6);
+            // Invariant text with the four decimals that Kursy keeps, so a rate reads back the same
+            // on any machine.
+            String forHash = data.ToString(CultureInfo.InvariantCulture) + bank + typ + waluta + Infra.Konwersje.Strings.DopZeramiKoniec(wartosc.ToString("F4", CultureInfo.InvariantCulture), 6);
             byte[] concated = System.Text.Encoding.Unicode.GetBytes(forHash);
 
             byte[] hash = md5.GetHash(concated);

@@ -47,12 +47,10 @@ namespace Ixviria.WebAPI
                 // Null arguments become empty query values, so all three parameters are always
                 // sent; escaping keeps characters such as '&' or '/' from splitting the query.
                 var appiUrl = "/api/SvcBIR/WyszukajPodmiot?nip=" + Uri.EscapeDataString(nip ?? "") + "&regon=" + Uri.EscapeDataString(regon ?? "") + "&krs=" + Uri.EscapeDataString(krs ?? "");
-                // Blocks on .Result although the method is async, so the caller's thread waits for
-                // the response.
-                var httpResponse = httpClient.GetAsync(appiUrl).Result;
+                var httpResponse = await httpClient.GetAsync(appiUrl).ConfigureAwait(false);
                 if (httpResponse.IsSuccessStatusCode)
                 {
-                    var result = httpResponse.Content.ReadAsJsonAsync<SvcBIRResult[]>(null).Result;
+                    var result = await httpResponse.Content.ReadAsJsonAsync<SvcBIRResult[]>(null).ConfigureAwait(false);
 
                     return result;
                 }

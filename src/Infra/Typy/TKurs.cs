@@ -66,8 +66,7 @@ namespace Infra.Typy
             String forHash = data.ToString(CultureInfo.InvariantCulture) + bank + typ + waluta + Infra.Konwersje.Strings.DopZeramiKoniec(wartosc.ToString("F4", CultureInfo.InvariantCulture), 6);
             byte[] concated = System.Text.Encoding.Unicode.GetBytes(forHash);
 
-            byte[] hash = md5.GetHash(concated);
-            return hash;
+            return md5.GetHash(concated);
         }
 
         public bool TestHash(byte[] hash)
@@ -83,8 +82,7 @@ namespace Infra.Typy
                     return false;
             }
 
-            // Lengths were already checked equal above, so reaching here always returns true.
-            return actual.Length == hash.Length;
+            return true;
         }
 
         public DateTime Data

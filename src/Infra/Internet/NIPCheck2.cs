@@ -75,8 +75,8 @@ namespace Infra.Internet
 
                 // The number travels with the request so the callback reports the number that was
                 // asked for, even if NIP changes before the reply arrives.
-                var parameters = new RequestState { Request = request, Nip = NIP };
-                request.BeginGetResponse(EndRequest, parameters);
+                var state = new RequestState { Request = request, Nip = NIP };
+                request.BeginGetResponse(EndRequest, state);
             }
             catch
             {

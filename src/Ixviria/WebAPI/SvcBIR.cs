@@ -46,13 +46,11 @@ namespace Ixviria.WebAPI
             {
                 // Null arguments become empty query values, so all three parameters are always
                 // sent; escaping keeps characters such as '&' or '/' from splitting the query.
-                var appiUrl = "/api/SvcBIR/WyszukajPodmiot?nip=" + Uri.EscapeDataString(nip ?? "") + "&regon=" + Uri.EscapeDataString(regon ?? "") + "&krs=" + Uri.EscapeDataString(krs ?? "");
-                var httpResponse = await httpClient.GetAsync(appiUrl).ConfigureAwait(false);
+                var apiUrl = "/api/SvcBIR/WyszukajPodmiot?nip=" + Uri.EscapeDataString(nip ?? "") + "&regon=" + Uri.EscapeDataString(regon ?? "") + "&krs=" + Uri.EscapeDataString(krs ?? "");
+                var httpResponse = await httpClient.GetAsync(apiUrl).ConfigureAwait(false);
                 if (httpResponse.IsSuccessStatusCode)
                 {
-                    var result = await httpResponse.Content.ReadAsJsonAsync<SvcBIRResult[]>(null).ConfigureAwait(false);
-
-                    return result;
+                    return await httpResponse.Content.ReadAsJsonAsync<SvcBIRResult[]>(null).ConfigureAwait(false);
                 }
             }
             catch (Exception)

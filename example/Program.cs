@@ -29,28 +29,28 @@ namespace Przyklad
             DataTable cel = zrodlo.Clone();
             cel.Rows.Add();
             Infra.Bazy.Narzedzia.Narzedzia.KopiujWiersz(zrodlo.Rows.Add(nip, tekst), cel.Rows[0]);
-            Console.WriteLine("J1 KopiujWiersz: " + cel.Rows[0]["Nip"] + ", " + cel.Rows[0]["Tekst"]);
+            Console.WriteLine("KopiujWiersz: " + cel.Rows[0]["Nip"] + ", " + cel.Rows[0]["Tekst"]);
 
             ManualResetEventSlim sprawdzony = new ManualResetEventSlim();
             NIPCheck2 sprawdzanie = new NIPCheck2(null);
             sprawdzanie.NIPChecked += (s, e) =>
             {
-                Console.WriteLine("J2 NIPCheck2: " + e.NIP + " " + e.Status);
+                Console.WriteLine("NIPCheck2: " + e.NIP + " " + e.Status);
                 sprawdzony.Set();
             };
             sprawdzanie.CheckNIP(nip);
             sprawdzony.Wait();
 
             SvcBIRResult[] podmioty = SvcBIR.AsyncWyszukajPodmiot(NIPCheck2.NipTrim(nip), "", "").Result;
-            Console.WriteLine("J3 SvcBIR: " + (podmioty == null ? "null" : podmioty.Length + " podmiot(y)"));
+            Console.WriteLine("SvcBIR: " + (podmioty == null ? "null" : podmioty.Length + " podmiot(y)"));
             foreach (SvcBIRResult podmiot in podmioty ?? new SvcBIRResult[0])
                 Console.WriteLine("   " + podmiot.Nazwa + ", " + podmiot.Miejscowosc + ", REGON " + podmiot.Regon);
 
             DostepBd baza = new DostepBd(ConfigurationManager.AppSettings["Baza"]);
             new TKurs(DateTime.Now, bank, "K", waluta, wartosc).Zapisz(baza);
             TKurs kurs = TKurs.PobierzKurs(bank, "K", waluta, DateTime.Today, baza);
-            Console.WriteLine("J4 TKurs: " + kurs.Data + " " + kurs.Bank + " " + kurs.Waluta + " " + kurs.Wartosc + " / " + kurs.Przelicznik);
-            Console.WriteLine("J5 banki: " + TKurs.DajBanki(baza).Tables[0].Rows.Count + ", waluty: " + TKurs.DajWaluty(baza).Tables[0].Rows.Count
+            Console.WriteLine("TKurs: " + kurs.Data + " " + kurs.Bank + " " + kurs.Waluta + " " + kurs.Wartosc + " / " + kurs.Przelicznik);
+            Console.WriteLine("banki: " + TKurs.DajBanki(baza).Tables[0].Rows.Count + ", waluty: " + TKurs.DajWaluty(baza).Tables[0].Rows.Count
                 + ", waluty banku: " + TKurs.DajWalutyDlaBanku(bank, baza).Tables[0].Rows.Count + ", kursy: " + TKurs.DajKursy(baza).Rows.Count);
 
             using (Form forma = new Form { Text = "Przyklad" })
@@ -59,12 +59,12 @@ namespace Przyklad
                 forma.Show();
                 Application.DoEvents();
 
-                Console.WriteLine("J6 IPSForm (stand-in of STERF32.DLL):");
+                Console.WriteLine("IPSForm (stand-in of STERF32.DLL):");
                 IPSForm formularz = new IPSForm("STERF32", "FORMULARZ");
                 formularz.WyswietlFormularz("Podglad", tekst, forma);
                 formularz.DrukujFormularz("Wydruk", tekst + " (kopia)", forma);
 
-                Console.WriteLine("J7 InfraPDFViewerControl: pokazany na formie " + forma.Controls[0].Visible);
+                Console.WriteLine("InfraPDFViewerControl: pokazany na formie " + forma.Controls[0].Visible);
             }
         }
     }
